@@ -1,0 +1,126 @@
+using System;
+using System.Text;
+
+namespace Mini_CSharp_Pro
+{
+    public class UtilIndent
+    {
+        /// <summary>
+        /// Re-indents by brace depth, four spaces per level. Text between double quotes is copied
+        /// untouched, so braces inside strings do not change the depth.
+        /// </summary>
+        public static string IndentCSharpCode(string code)
+        {
+            var indentValue = "    ";
+            var nl = Environment.NewLine;
+            //
+            if (string.IsNullOrWhiteSpace(code))
+            {
+                // Null, empty or whitespace-only code is returned unchanged.
+                return code;
+            }
+            //
+            var input = new StringBuilder();
+            // The current indent; it grows by four spaces at each { and shrinks at each }.
+            var indentString = string.Empty;
+            // True once the current output line has text; it decides whether a brace needs its own
+            // line and whether spaces are leading.
+            var hasLine = false;
+            var quoted = false;
+            //
+            for (int i = 0; i < code.Length; i++)
+            {
+                var ch = code[i];
+                //
+                if (ch == '"' && !quoted)
+                {
+                    input.Append(ch);
+                    quoted = true;
+                    continue;
+                }
+                if (ch == '"' && quoted)
+                {
+                    input.Append(ch);
+                    quoted = false;
+                    continue;
+                }
+                if (quoted)
+                {
+                    input.Append(ch);
+                    continue;
+                }
+                //
+                // add indent after {
+                if (ch == '{' && !quoted)
+                {
+                    // A brace after text on the same line is moved onto a line of its own.
+                    if (hasLine) input.Append(nl);
+                    input.Append(indentString).Append("{");
+                    if (hasLine) input.Append(nl);
+                    indentString += indentValue;
+                    hasLine = false;
+                    continue;
+                }
+                // remove one indent before }
+                if (ch == '}' && !quoted)
+                {
+                    // An unmatched } leaves the indent at zero instead of cutting below it.
+                    if (indentString.Length > 0)
+                    {
+                        indentString = indentString.Substring(0, indentString.Length - indentValue.Length);
+                    }
+                    if (hasLine) input.Append(nl);
+                    input.Append(indentString).Append("}");
+                    if (hasLine) input.Append(nl);
+                    hasLine = false;
+                    continue;
+                }
+                // remove all '\r' chars
+                if (ch == '\r')
+                {
+                    continue;
+                }
+                // remove leading spaces, tabs
+                if (ch == ' ' || ch == '\t')
+                {
+                    // Spaces and tabs are dropped only at the start of a line; inside a line they
+                    // are kept.
+                    if (!hasLine)
+                    {
+                        continue;
+                    }
+                }
+                if (ch == '\n')
+                {
+                    // Every \n becomes Environment.NewLine, and the next line's text gets the
+                    // current indent.
+                    hasLine = false;
+                    input.Append(nl);
+                    continue;
+                }
+                if (!hasLine)
+                {
+                    input.Append(indentString);
+                    hasLine = true;
+                }
+                input.Append(ch);
+            }
+            return input.ToString();
+        }
+        //
+        public static string PreProcess(string code)
+        {
+            // Splitting on both \r and \n separately makes CRLF input gain a blank line after each
+            // line.
+            var lines = code.Split(Environment.NewLine.ToCharArray());
+            var result = new StringBuilder();
+            for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
+            {
+                string line = lines[lineIndex].Trim();
+                result.AppendLine(line);
+            }
+            return result.ToString();
+        }
+        //
+    }
+}
