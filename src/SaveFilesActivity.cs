@@ -24,12 +24,12 @@ namespace Mini_CSharp_Pro
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.layoutSaveFiles);
+            SetContentView(Resource.Layout.SaveFiles);
             //
             InitListView();
             InitListViewEvents();
             //
-            if (FindViewById<ListView>(Resource.Id.listViewSaveFiles).Adapter.IsEmpty)
+            if (FindViewById<ListView>(Resource.Id.listSaveFiles).Adapter.IsEmpty)
             {
                 var dialog = new AlertDialog.Builder(this);
                 dialog.SetMessage("No saved projects.");
@@ -44,7 +44,7 @@ namespace Mini_CSharp_Pro
         {
             // Rebuilds the adapter from the stored keys each time, so calling this again after a
             // delete refreshes the list.
-            var listView = FindViewById<ListView>(Resource.Id.listViewSaveFiles);
+            var listView = FindViewById<ListView>(Resource.Id.listSaveFiles);
             listView.SetBackgroundColor(Color.DarkGray);
             // Project names come from the code store only; a name saved only as an expression does
             // not appear.
@@ -55,7 +55,7 @@ namespace Mini_CSharp_Pro
         //
         private void InitListViewEvents()
         {
-            var listView = FindViewById<ListView>(Resource.Id.listViewSaveFiles);
+            var listView = FindViewById<ListView>(Resource.Id.listSaveFiles);
             listView.ItemClick += Listview_ItemClick;
             listView.ItemLongClick += Listview_ItemLongClick;
         }
@@ -101,7 +101,7 @@ namespace Mini_CSharp_Pro
         //
         private string GetSelectedFileName(int selectedRowNumber)
         {
-            var selectedItemFileName = FindViewById<ListView>(Resource.Id.listViewSaveFiles).GetItemAtPosition(selectedRowNumber).ToString();
+            var selectedItemFileName = FindViewById<ListView>(Resource.Id.listSaveFiles).GetItemAtPosition(selectedRowNumber).ToString();
             return selectedItemFileName;
         }
         //
