@@ -94,6 +94,10 @@ namespace Mini_CSharp_Pro
             var buttonPasteCode = FindViewById<Button>(Resource.Id.btnPasteCode);
             buttonPasteCode.SetTextSize(ComplexUnitType.Sp, Constants.buttonTextSize);
             buttonPasteCode.Click += ButtonPasteCode_Click;
+
+            var buttonRepairCode = FindViewById<Button>(Resource.Id.btnRepairCode);
+            buttonRepairCode.SetTextSize(ComplexUnitType.Sp, Constants.buttonTextSize);
+            buttonRepairCode.Click += ButtonRepairCode_Click;
         }
         private void InitTextAndEditBoxes()
         {

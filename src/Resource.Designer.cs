@@ -76,6 +76,9 @@ namespace Mini_CSharp_Pro
 			// aapt resource value: 0x7f05000f
 			public const int btnPasteCode = 2131034127;
 			
+			// aapt resource value: 0x7f05001b
+			public const int btnRepairCode = 2131034139;
+			
 			// aapt resource value: 0x7f05000c
 			public const int btnSaveCode = 2131034124;
 			
