@@ -29,7 +29,7 @@ namespace DeviceConsole
             string line;
             while (!device.Ended && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             {
-                if (line.Trim().Length > 0 && !Run(device, () => Execute(device, line.Trim()))) return;
+                if (line.Trim().Length > 0 && !Run(device, () => Execute(device, line.TrimStart()))) return;
             }
         }
         /// <summary>
@@ -57,12 +57,15 @@ namespace DeviceConsole
         }
         private static void Execute(Device device, string line)
         {
+            // Only the text that type sets keeps its trailing spaces.
+            var text = line.Split(new[] { ' ' }, 3);
+            line = line.TrimEnd();
             var parts = line.Split(new[] { ' ' }, 3);
             var command = parts[0];
             var argument = line.Length > command.Length ? line.Substring(command.Length + 1) : string.Empty;
             int number;
             if (command == "tap" && parts.Length == 2) device.Tap(argument);
-            else if (command == "type" && parts.Length >= 2) device.Type(parts[1], Unescape(parts.Length == 3 ? parts[2] : string.Empty));
+            else if (command == "type" && parts.Length >= 2) device.Type(parts[1], Unescape(text.Length == 3 ? text[2] : string.Empty));
             else if (command == "cursor" && parts.Length == 3 && int.TryParse(parts[2], out number)) device.Cursor(parts[1], number);
             else if (command == "item" && int.TryParse(argument, out number)) device.Item(number);
             else if (command == "hold" && int.TryParse(argument, out number)) device.Hold(number);
