@@ -39,7 +39,7 @@ namespace Android.Widget
 {
     public class TextView : View
     {
-        public enum BufferType { Normal, Spannable, Editable }
+        public enum BufferType { Normal }
 
         private string _text = string.Empty;
         internal List<Spanned.Span> Spans = new List<Spanned.Span>();
