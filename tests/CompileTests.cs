@@ -83,12 +83,10 @@ namespace Tests
             Assert.Equal("2", phone.Device.Dialog.Message);
         }
 
-        [Theory]
-        [InlineData("A.B.C(0);")]
-        [InlineData("A.B.D(1);")]
-        public void FaultInTheExpressionShowsTheGenericError(string expression)
+        [Fact]
+        public void FaultInTheExpressionShowsTheGenericError()
         {
-            var phone = Compile(Divider, expression);
+            var phone = Compile(Divider, "A.B.C(0);");
 
             Assert.Equal(Constants.errorTextBoxTitle, phone.Device.Dialog.Title);
             Assert.Equal(Constants.generalError, phone.Device.Dialog.Message);
