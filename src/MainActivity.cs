@@ -247,6 +247,7 @@ namespace Mini_CSharp_Pro
             catch (Exception)
             {
                 ShowError(Constants.generalError, Constants.errorTextBoxTitle);
+                return;
             }
 
             //save correct state for restoring afterwards.

@@ -43,13 +43,14 @@ namespace Mini_CSharp_Pro
         {
             var result = new StringBuilder();
             result.Append("Project_");
-            var datum = DateTime.Now.ToLongDateString().Replace(", ", "_");
+            var now = DateTime.Now;
+            var datum = now.ToLongDateString().Replace(", ", "_");
             result.Append(datum);
             result.Append("_");
-            var uur = AddToSingleNumberString(DateTime.Now.Hour.ToString());
+            var uur = AddToSingleNumberString(now.Hour.ToString());
             result.Append(uur);
             result.Append(":");
-            var minuten = AddToSingleNumberString(DateTime.Now.Minute.ToString());
+            var minuten = AddToSingleNumberString(now.Minute.ToString());
             result.Append(minuten);
             return result.ToString();
         }

@@ -7,7 +7,8 @@ namespace Mini_CSharp_Pro
     {
         /// <summary>
         /// Re-indents by brace depth, four spaces per level. Text between double quotes is copied
-        /// untouched, so braces inside strings do not change the depth.
+        /// untouched, so braces inside strings do not change the depth; \" in a regular string and
+        /// the char literals '"' and '\"' do not end or start one.
         /// </summary>
         public static string IndentCSharpCode(string code)
         {
@@ -27,15 +28,18 @@ namespace Mini_CSharp_Pro
             // line and whether spaces are leading.
             var hasLine = false;
             var quoted = false;
+            // In a verbatim string (@"...") a backslash escapes nothing.
+            var verbatim = false;
             //
             for (int i = 0; i < code.Length; i++)
             {
                 var ch = code[i];
                 //
-                if (ch == '"' && !quoted)
+                if (ch == '"' && !quoted && !(i > 0 && (code[i - 1] == '\'' || code[i - 1] == '\\')))
                 {
                     input.Append(ch);
                     quoted = true;
+                    verbatim = i > 0 && code[i - 1] == '@';
                     continue;
                 }
                 if (ch == '"' && quoted)
@@ -47,6 +51,7 @@ namespace Mini_CSharp_Pro
                 if (quoted)
                 {
                     input.Append(ch);
+                    if (ch == '\\' && !verbatim && i + 1 < code.Length) input.Append(code[++i]);
                     continue;
                 }
                 //
@@ -56,7 +61,7 @@ namespace Mini_CSharp_Pro
                     // A brace after text on the same line is moved onto a line of its own.
                     if (hasLine) input.Append(nl);
                     input.Append(indentString).Append("{");
-                    if (hasLine) input.Append(nl);
+                    if (hasLine && !LineBreakFollows(code, i)) input.Append(nl);
                     indentString += indentValue;
                     hasLine = false;
                     continue;
@@ -71,7 +76,7 @@ namespace Mini_CSharp_Pro
                     }
                     if (hasLine) input.Append(nl);
                     input.Append(indentString).Append("}");
-                    if (hasLine) input.Append(nl);
+                    if (hasLine && !LineBreakFollows(code, i)) input.Append(nl);
                     hasLine = false;
                     continue;
                 }
@@ -106,6 +111,14 @@ namespace Mini_CSharp_Pro
                 input.Append(ch);
             }
             return input.ToString();
+        }
+        //
+        // True when only white space stands between the brace at index and the next '\n', which
+        // then ends the brace's line.
+        private static bool LineBreakFollows(string code, int index)
+        {
+            var lineEnd = code.IndexOf('\n', index + 1);
+            return lineEnd > 0 && string.IsNullOrWhiteSpace(code.Substring(index + 1, lineEnd - index - 1));
         }
         //
         public static string PreProcess(string code)
