@@ -193,14 +193,14 @@ namespace Mini_CSharp_Pro
         /// </summary>
         private void ButtonContinue_Click(object sender, EventArgs e)
         {
-            string code = UtilBasicSettings.RetrieveSetting("SettingCode");
-            string expression = UtilBasicSettings.RetrieveSetting("SettingExpression");
+            string code = UtilBasicSettings.RetrieveSetting(UtilBasicSettings.settingLastUsedCode);
+            string expression = UtilBasicSettings.RetrieveSetting(UtilBasicSettings.settingLastUsedExpression);
             if (string.IsNullOrEmpty(code))
             {
                 code = UtilGeneral.TextfromResourceFile("Mini_CSharp_Pro.CodeExamples.EmptyTemplate.txt");
             }
 
-            string projectName = UtilBasicSettings.RetrieveSetting("SettingProjectName");
+            string projectName = UtilBasicSettings.RetrieveSetting(UtilBasicSettings.settingLastUsedProjectName);
 
             if (string.IsNullOrEmpty(projectName))
             {

@@ -170,8 +170,8 @@ namespace Mini_CSharp_Pro
         }
         private void ButtonRepairCode_Click(object sender, EventArgs e)
         {
-            string code = UtilBasicSettings.RetrieveSetting("SettingLastCorrectCode");
-            string expression = UtilBasicSettings.RetrieveSetting("SettingLastCorrectExpression");
+            string code = UtilBasicSettings.RetrieveSetting(UtilBasicSettings.settingLastCorrectCode);
+            string expression = UtilBasicSettings.RetrieveSetting(UtilBasicSettings.settingLastCorrectExpression);
 
             var editCode = FindViewById<EditText>(Resource.Id.editCode);
             var editExpression = FindViewById<EditText>(Resource.Id.editEvaluate);
@@ -252,8 +252,8 @@ namespace Mini_CSharp_Pro
 
             //save correct state for restoring afterwards.
             string preprocessedCode = UtilIndent.PreProcess(editCode.Text);
-            UtilBasicSettings.SaveSetting("SettingLastCorrectCode", preprocessedCode);
-            UtilBasicSettings.SaveSetting("SettingLastCorrectExpression", editExpression.Text);
+            UtilBasicSettings.SaveSetting(UtilBasicSettings.settingLastCorrectCode, preprocessedCode);
+            UtilBasicSettings.SaveSetting(UtilBasicSettings.settingLastCorrectExpression, editExpression.Text);
         }
         private void ShowEvaluationResult(object objResultaat)
         {
@@ -311,7 +311,7 @@ namespace Mini_CSharp_Pro
                 var errorDialog = new AlertDialog.Builder(this);
                 errorDialog.SetCancelable(false);
                 errorDialog.SetPositiveButton("Ok", (senderAlert, args) => { return; });
-                errorDialog.SetTitle("Error");
+                errorDialog.SetTitle(Constants.errorTextBoxTitle);
                 errorDialog.SetMessage("Could not save, no projectname given");
                 errorDialog.Show();
                 return;
@@ -325,9 +325,9 @@ namespace Mini_CSharp_Pro
             string code2Save = UtilIndent.PreProcess(editCode.Text);
 
             //save in phone's settings
-            UtilBasicSettings.SaveSetting("SettingCode", code2Save);
-            UtilBasicSettings.SaveSetting("SettingExpression", editExpression.Text);
-            UtilBasicSettings.SaveSetting("SettingProjectName", editProjectName.Text);
+            UtilBasicSettings.SaveSetting(UtilBasicSettings.settingLastUsedCode, code2Save);
+            UtilBasicSettings.SaveSetting(UtilBasicSettings.settingLastUsedExpression, editExpression.Text);
+            UtilBasicSettings.SaveSetting(UtilBasicSettings.settingLastUsedProjectName, editProjectName.Text);
 
             //save in archive files
             UtilSaveCodeSettings.SaveSetting(editProjectName.Text, code2Save);

@@ -82,7 +82,7 @@ namespace Mini_CSharp_Pro
             //
             var dialog = new AlertDialog.Builder(this);
             dialog.SetMessage(deleteQuestion.ToString());
-            dialog.SetTitle("?");
+            dialog.SetTitle(Constants.questionTextboxTitle);
             dialog.SetCancelable(false);
             // The list is rebuilt only after both stores have dropped the key, so the deleted
             // project never reappears.
@@ -121,9 +121,9 @@ namespace Mini_CSharp_Pro
         {
             // MainActivity reads these three extras by name; the keys must match on both sides.
             var intent = new Intent(this, typeof(MainActivity));
-            intent.PutExtra("ProjectName", projectName);
-            intent.PutExtra("Code", code);
-            intent.PutExtra("Expression", expression);
+            intent.PutExtra(Constants.IntentProjectName, projectName);
+            intent.PutExtra(Constants.IntentExtraCode, code);
+            intent.PutExtra(Constants.IntentExtraExpression, expression);
             StartActivity(intent);
         }
         //

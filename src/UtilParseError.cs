@@ -33,8 +33,7 @@ namespace Mini_CSharp_Pro
         //
         private static string ShortenMessage(string message)
         {
-            // Keeps at most 1000 characters.
-            if (message.Length > 1000) return message.Substring(0, 1000);
+            if (message.Length > Constants.maximumErrorMessageLength) return message.Substring(0, Constants.maximumErrorMessageLength);
             return message;
         }
         //
