@@ -429,26 +429,26 @@ namespace Mini_CSharp_Pro
         /// </summary>
         private void SetCodeFontSize()
         {
-            var editProjectAction = FindViewById<EditText>(Resource.Id.editProjectName);
+            var editProjectName = FindViewById<EditText>(Resource.Id.editProjectName);
             var editCode = FindViewById<EditText>(Resource.Id.editCode);
             var editExpression = FindViewById<EditText>(Resource.Id.editEvaluate);
-            var buttonTextSize = FindViewById<Button>(Resource.Id.btnCodeTextSize);
+            var buttonCodeFontSize = FindViewById<Button>(Resource.Id.btnCodeTextSize);
 
             if (_codeFontSize == Enums.FontSize.Small)
             {
-                editProjectAction.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeLarge);
+                editProjectName.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeLarge);
                 editCode.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeLarge);
                 editExpression.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeLarge);
                 _codeFontSize = Enums.FontSize.Large;
-                buttonTextSize.Text = "Small Font";
+                buttonCodeFontSize.Text = "Small Font";
             }
             else if (_codeFontSize == Enums.FontSize.Large)
             {
-                editProjectAction.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeSmall);
+                editProjectName.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeSmall);
                 editCode.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeSmall);
                 editExpression.SetTextSize(ComplexUnitType.Sp, Constants.codeTextSizeSmall);
                 _codeFontSize = Enums.FontSize.Small;
-                buttonTextSize.Text = "Large Font";
+                buttonCodeFontSize.Text = "Large Font";
             }
         }
     }

@@ -21,7 +21,7 @@ namespace Mini_CSharp_Pro
                 return code;
             }
             //
-            var input = new StringBuilder();
+            var output = new StringBuilder();
             // The current indent; it grows by four spaces at each { and shrinks at each }.
             var indentString = string.Empty;
             // True once the current output line has text; it decides whether a brace needs its own
@@ -37,21 +37,21 @@ namespace Mini_CSharp_Pro
                 //
                 if (ch == '"' && !quoted && !(i > 0 && (code[i - 1] == '\'' || code[i - 1] == '\\')))
                 {
-                    input.Append(ch);
+                    output.Append(ch);
                     quoted = true;
                     verbatim = i > 0 && code[i - 1] == '@';
                     continue;
                 }
                 if (ch == '"' && quoted)
                 {
-                    input.Append(ch);
+                    output.Append(ch);
                     quoted = false;
                     continue;
                 }
                 if (quoted)
                 {
-                    input.Append(ch);
-                    if (ch == '\\' && !verbatim && i + 1 < code.Length) input.Append(code[++i]);
+                    output.Append(ch);
+                    if (ch == '\\' && !verbatim && i + 1 < code.Length) output.Append(code[++i]);
                     continue;
                 }
                 //
@@ -59,9 +59,9 @@ namespace Mini_CSharp_Pro
                 if (ch == '{' && !quoted)
                 {
                     // A brace after text on the same line is moved onto a line of its own.
-                    if (hasLine) input.Append(nl);
-                    input.Append(indentString).Append("{");
-                    if (hasLine && !LineBreakFollows(code, i)) input.Append(nl);
+                    if (hasLine) output.Append(nl);
+                    output.Append(indentString).Append("{");
+                    if (hasLine && !LineBreakFollows(code, i)) output.Append(nl);
                     indentString += indentValue;
                     hasLine = false;
                     continue;
@@ -74,9 +74,9 @@ namespace Mini_CSharp_Pro
                     {
                         indentString = indentString.Substring(0, indentString.Length - indentValue.Length);
                     }
-                    if (hasLine) input.Append(nl);
-                    input.Append(indentString).Append("}");
-                    if (hasLine && !LineBreakFollows(code, i)) input.Append(nl);
+                    if (hasLine) output.Append(nl);
+                    output.Append(indentString).Append("}");
+                    if (hasLine && !LineBreakFollows(code, i)) output.Append(nl);
                     hasLine = false;
                     continue;
                 }
@@ -100,17 +100,17 @@ namespace Mini_CSharp_Pro
                     // Every \n becomes Environment.NewLine, and the next line's text gets the
                     // current indent.
                     hasLine = false;
-                    input.Append(nl);
+                    output.Append(nl);
                     continue;
                 }
                 if (!hasLine)
                 {
-                    input.Append(indentString);
+                    output.Append(indentString);
                     hasLine = true;
                 }
-                input.Append(ch);
+                output.Append(ch);
             }
-            return input.ToString();
+            return output.ToString();
         }
         //
         // True when only white space stands between the brace at index and the next '\n', which
