@@ -197,7 +197,7 @@ namespace Mini_CSharp_Pro
             settings.GenerateDebugInfo = true;
             var writer = new System.IO.StringWriter();
             var printer = new Mono.CSharp.ConsoleReportPrinter(writer);
-            var evaluator = new Mono.CSharp.Evaluator(new Mono.CSharp.CompilerContext(settings, printer) { });
+            var evaluator = new Mono.CSharp.Evaluator(new Mono.CSharp.CompilerContext(settings, printer));
 
             var editCode = FindViewById<EditText>(Resource.Id.editCode);
             string strCode = editCode.Text;
@@ -212,8 +212,7 @@ namespace Mini_CSharp_Pro
             {
                 int line = -1;
                 int charPositionInLine = -1;
-                string parsedErrorMessage = string.Empty;
-                parsedErrorMessage = UtilParseError.ParseRawErrorMessage(strError, ref line, ref charPositionInLine);
+                string parsedErrorMessage = UtilParseError.ParseRawErrorMessage(strError, ref line, ref charPositionInLine);
 
                 bool errorIsWarning = UtilParseError.ErrorIsWarning(parsedErrorMessage);
                 // Both coordinates stay at -1 unless the parser found a location, so this branch

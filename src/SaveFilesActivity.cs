@@ -101,20 +101,17 @@ namespace Mini_CSharp_Pro
         //
         private string GetSelectedFileName(int selectedRowNumber)
         {
-            var selectedItemFileName = FindViewById<ListView>(Resource.Id.listSaveFiles).GetItemAtPosition(selectedRowNumber).ToString();
-            return selectedItemFileName;
+            return FindViewById<ListView>(Resource.Id.listSaveFiles).GetItemAtPosition(selectedRowNumber).ToString();
         }
         //
         private string GetCodeFromSaveFileName(string saveFileName)
         {
-            var code = UtilSaveCodeSettings.RetrieveSetting(saveFileName);
-            return code;
+            return UtilSaveCodeSettings.RetrieveSetting(saveFileName);
         }
         //
         private string GetExpressionFromSaveFileName(string saveFileName)
         {
-            var exp = UtilSaveExpressionSettings.RetrieveSetting(saveFileName);
-            return exp;
+            return UtilSaveExpressionSettings.RetrieveSetting(saveFileName);
         }
         //
         private void GotoMain(string projectName, string code, string expression)
@@ -129,8 +126,7 @@ namespace Mini_CSharp_Pro
         //
         private List<string> MakeListFromSaveFiles()
         {
-            var list = UtilSaveCodeSettings.GetAllSettingKeys();
-            return list;
+            return UtilSaveCodeSettings.GetAllSettingKeys();
         }
         //
     }

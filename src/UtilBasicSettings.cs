@@ -27,8 +27,7 @@ namespace Mini_CSharp_Pro
         {
             var prefs = Application.Context.GetSharedPreferences(preferencesFileName, FileCreationMode.Private);
             // A missing key gives an empty string, never null.
-            var waarde = prefs.GetString(setting, string.Empty);
-            return waarde;
+            return prefs.GetString(setting, string.Empty);
         }
     }
 }

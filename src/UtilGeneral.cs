@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Text;
 
@@ -22,8 +21,7 @@ namespace Mini_CSharp_Pro
         {
             // Splitting on each newline character separately means "\r\n" yields an empty entry
             // between lines, so on CRLF text the count is about double.
-            var lines = text.Split(Environment.NewLine.ToCharArray()).ToList<string>();
-            return lines.Count;
+            return text.Split(Environment.NewLine.ToCharArray()).Length;
         }
         //
         public static int LongestLineInText(string text)
@@ -31,7 +29,7 @@ namespace Mini_CSharp_Pro
             var longestline = 0;
             // Lines are split the same way as in NumberOfLines; the empty pieces are length 0 and
             // do not change the maximum.
-            var lines = text.Split(Environment.NewLine.ToCharArray()).ToList<string>();
+            var lines = text.Split(Environment.NewLine.ToCharArray());
             foreach (var line in lines)
             {
                 if (line.Length > longestline) { longestline = line.Length; }

@@ -19,8 +19,7 @@ namespace Mini_CSharp_Pro
         public static string RetrieveSetting(string setting)
         {
             var prefs = Application.Context.GetSharedPreferences(preferencesFileName, FileCreationMode.Private);
-            var waarde = prefs.GetString(setting, string.Empty);
-            return waarde;
+            return prefs.GetString(setting, string.Empty);
         }
         //
         public static void RemoveSetting(string setting)
@@ -33,12 +32,10 @@ namespace Mini_CSharp_Pro
         public static List<string> GetAllSettingKeys()
         {
             var prefs = Application.Context.GetSharedPreferences(preferencesFileName, FileCreationMode.Private);
-            var all = prefs.All;
             var keyList = new List<string>();
-            foreach (var one in all)
+            foreach (var one in prefs.All)
             {
-                var key = one.Key;
-                keyList.Add(key);
+                keyList.Add(one.Key);
             }
             return keyList;
         }
